@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using Interop.HNetCfg;
+using System.Collections;
+
+namespace Pritebex.Net
+{
+    /// <summary>
+    /// A snapshot of the adapters taken at construction, with each one wrapped as a NetConnection.
+    /// </summary>
+    public class NetSharingEveryConnectionCollection : Interop.HNetCfg.INetSharingEveryConnectionCollection
+    {
+        //Will be init by the constructor
+        List<IP_ADAPTER_ADDRESSES> adaptors;
+
+        List<INetConnection> connecionLIst = new List<INetConnection>();
+
+        //Retrieves network connection information
+        public NetSharingEveryConnectionCollection()
+        {
+            adaptors = Iphlpapi.getIPAddresses();
+
+            foreach (var item in adaptors)
+            {
+                connecionLIst.Add(new NetConnection(item));
+            }
+        }
+
+        public int Count
+        {
+            get { return connecionLIst.Count; }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            // Enumerates the snapshot list; a later change to the adapters is not picked up.
+            return (IEnumerator)connecionLIst.GetEnumerator();
+        }
+    }
+}

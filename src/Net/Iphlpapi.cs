@@ -27,6 +27,10 @@ namespace Pritebex.Net
         [DllImport("iphlpapi.dll", EntryPoint = "GetAdaptersAddresses")]
         public static extern ERROR GetAdaptersAddresses(uint Family, uint Flags, IntPtr Reserved, IntPtr pAdapterAddresses, ref uint pOutBufLen);
 
+        //GetIpNetTable: the ARP table, a DWORD count followed by that many MIB_IPNETROW entries.
+        [DllImport("iphlpapi.dll", EntryPoint = "GetIpNetTable")]
+        public static extern ERROR GetIpNetTable(IntPtr pIpNetTable, ref uint pdwSize, bool bOrder);
+
         #endregion import APIs
 
         /// <summary>

@@ -1,9 +1,8 @@
 using System.Net.NetworkInformation;
-using Interop.HNetCfg;
 
 namespace Pritebex.Net
 {
-    public class NetConnection : Interop.HNetCfg.INetConnection
+    public class NetConnection : INetConnection
     {
         /// <summary>
         /// Maps IP Helper operational states onto NETCON states. Unknown, and any value not listed,
@@ -238,7 +237,7 @@ namespace Pritebex.Net
             this.adaptor = adaptor;
         }
 
-        public Interop.HNetCfg.INetConnectionProps GetProps()
+        public INetConnectionProps GetProps()
         {
             // Characteristics is always 0. FriendlyName fills both DeviceName and Name, and
             // AdapterName becomes Guid, the id that is later passed to StartIcs.

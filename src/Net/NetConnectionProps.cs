@@ -1,10 +1,9 @@
 using System;
-using Interop.HNetCfg;
 
 namespace Pritebex.Net
 {
     //Used to build structure of network connection info
-    public class NetConnectionProps : Interop.HNetCfg.INetConnectionProps
+    public class NetConnectionProps : INetConnectionProps
     {
         /// <summary>
         /// The values are fixed once the object is built, so a props object does not follow later

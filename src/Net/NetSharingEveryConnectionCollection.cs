@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Interop.HNetCfg;
 using System.Collections;
 
 namespace Pritebex.Net
@@ -7,7 +6,7 @@ namespace Pritebex.Net
     /// <summary>
     /// A snapshot of the adapters taken at construction, with each one wrapped as a NetConnection.
     /// </summary>
-    public class NetSharingEveryConnectionCollection : Interop.HNetCfg.INetSharingEveryConnectionCollection
+    public class NetSharingEveryConnectionCollection : INetSharingEveryConnectionCollection
     {
         //Will be init by the constructor
         List<IP_ADAPTER_ADDRESSES> adaptors;

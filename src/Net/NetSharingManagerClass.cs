@@ -4,7 +4,7 @@ using System.Text;
 using System.ServiceProcess;
 using System.IO;
 using System.Runtime.InteropServices;
-using Pritebex.Settings;
+using Pritebex;
 
 namespace Pritebex.Net
 {
@@ -12,7 +12,7 @@ namespace Pritebex.Net
     /// Passes hotspot commands to the "ZPritebex Wlan Agent" Windows service as custom control
     /// codes, with the adapter ids handed over in a file.
     /// </summary>
-    public class NetSharingManagerClass : Interop.HNetCfg.INetSharingManager
+    public class NetSharingManagerClass : INetSharingManager
     {
         /// <summary>
         /// Custom service commands must fall in 128-255; these four values are what the service
@@ -33,7 +33,7 @@ namespace Pritebex.Net
         #region INetSharingManager 成员
 
         // NOTE: Following interfaces must be implemented
-        public Interop.HNetCfg.INetSharingEveryConnectionCollection EnumEveryConnection
+        public INetSharingEveryConnectionCollection EnumEveryConnection
         {
             // Built once and then reused, so the adapter list reflects the system as it was on
             // first access.
@@ -47,7 +47,7 @@ namespace Pritebex.Net
             }
         }
 
-        public Interop.HNetCfg.INetConnectionProps get_NetConnectionProps(Interop.HNetCfg.INetConnection pNetConnection)
+        public INetConnectionProps get_NetConnectionProps(INetConnection pNetConnection)
         {
             NetConnection connection = pNetConnection as NetConnection;
             // Only NetConnection instances are supported; any other INetConnection makes the cast

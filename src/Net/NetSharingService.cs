@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using Pritebex.Settings;
-using Interop.HNetCfg;
+using Pritebex;
 
 namespace Pritebex.Net
 {

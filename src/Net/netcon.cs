@@ -41,6 +41,13 @@ namespace Pritebex.Net
     }
 
     /// <summary>
+    /// A network connection.
+    /// </summary>
+    public interface INetConnection
+    {
+    }
+
+    /// <summary>
     /// Properties of a network connection.
     /// </summary>
     public interface INetConnectionProps

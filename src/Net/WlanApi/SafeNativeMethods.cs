@@ -281,6 +281,27 @@ namespace Pritebex.Net.WlanApi
             /// native buffer.
             /// </summary>
             public WLAN_HOSTED_NETWORK_PEER_STATE[] PeerList;
+
+            // Constructor
+            public WLAN_HOSTED_NETWORK_STATUS( IntPtr pStatus )
+            {
+                // The fixed part is 40 bytes: the state, the device GUID, the BSSID with its
+                // alignment padding, the phy type, the channel frequency and the number of peers.
+                this.HostedNetworkState = (WLAN_HOSTED_NETWORK_STATE) Marshal.ReadInt32(pStatus, 0);
+                this.IPDeviceID = (Guid) Marshal.PtrToStructure(new IntPtr(pStatus.ToInt64() + 4), typeof(Guid));
+                this.wlanHostedNetworkBSSID = (DOT11_MAC_ADDRESS) Marshal.PtrToStructure(new IntPtr(pStatus.ToInt64() + 20), typeof(DOT11_MAC_ADDRESS));
+                this.dot11PhyType = (DOT11_PHY_TYPE) Marshal.ReadInt32(pStatus, 28);
+                this.ulChannelFrequency = (UInt32) Marshal.ReadInt32(pStatus, 32);
+                this.dwNumberOfPeers = (UInt32) Marshal.ReadInt32(pStatus, 36);
+
+                // The peer entries follow the fixed part, one after another.
+                this.PeerList = new WLAN_HOSTED_NETWORK_PEER_STATE[this.dwNumberOfPeers];
+                for( int i = 0; i < this.dwNumberOfPeers; i++ )
+                {
+                    IntPtr pPeer = new IntPtr( pStatus.ToInt64() + 40 + i * Marshal.SizeOf(typeof(WLAN_HOSTED_NETWORK_PEER_STATE)) );
+                    this.PeerList[i] = (WLAN_HOSTED_NETWORK_PEER_STATE) Marshal.PtrToStructure(pPeer, typeof(WLAN_HOSTED_NETWORK_PEER_STATE));
+                }
+            }
         }
 
         #endregion
@@ -326,8 +347,8 @@ namespace Pritebex.Net.WlanApi
             IntPtr hClientHandle,
             Int32 pdwKeyLength,
             IntPtr ppucKeyData,
-            bool pbIsPassPhrase,
-            bool pbPersistent,
+            bool bIsPassPhrase,
+            bool bPersistent,
             out WLAN_HOSTED_NETWORK_REASON pFailReason,
             IntPtr pvReserved);
 

@@ -48,5 +48,10 @@ namespace Pritebex
 				helpContainer.Document = document;
 			}
 		}
+
+		private void closeButton_Click(object sender, RoutedEventArgs e)
+		{
+			Close();
+		}
 	}
 }

@@ -41,7 +41,7 @@ namespace Pritebex
         {
             TwoLetterRightToLeftLanguages = new string[] { "ar" };
             ResourceManager instance = new ResourceManager();
-            Services.Register<IResourceLoader>(instance);
+            ServiceLocator.Register<IResourceLoader>(instance);
         }
 
         private ResourceManager()

@@ -1,0 +1,32 @@
+using System.Windows;
+using Pritebex.Toolkit;
+
+namespace Pritebex
+{
+    /// <summary>
+    /// Sets up the services and shows the main window at startup.
+    /// </summary>
+    public class Bootstrapper
+    {
+        public void Run(string[] args)
+        {
+            Logging.Info("Application starting...");
+            ServiceLocator.Register<HelpController>(new HelpController());
+
+            // The model captures SynchronizationContext.Current, so it is created here on the UI
+            // thread.
+            MainWindow window = new MainWindow();
+            window.DataContext = new MainWindowModel();
+            window.Resources.MergedDictionaries.Add(ResourceManager.Current.GetLocalizationResource("MainWindow"));
+            window.FlowDirection = ResourceManager.Current.FlowDirection;
+
+            Application.Current.MainWindow = window;
+            window.Show();
+        }
+
+        public void Stop()
+        {
+            Logging.Info("Application exit.");
+        }
+    }
+}

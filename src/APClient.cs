@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
@@ -63,12 +62,15 @@ namespace Pritebex
                 if (Iphlpapi.GetIpNetTable(table, ref size, false) == ERROR.ERROR_SUCCESS)
                 {
                     int count = Marshal.ReadInt32(table);
-                    int rowSize = Marshal.SizeOf(typeof(MIB_IPNETROW));
+                    int rowSize = MarshalHelper.GetSizeOf<MIB_IPNETROW>();
                     for (int i = 0; i < count; i++)
                     {
-                        MIB_IPNETROW row = (MIB_IPNETROW)Marshal.PtrToStructure(new IntPtr(table.ToInt64() + 4 + i * rowSize), typeof(MIB_IPNETROW));
-                        string rowMacAddress = string.Join("-", row.bPhysAddr.Take(6).Select(b => b.ToString("x2")));
-                        if (row.dwPhysAddrLen == 6 && rowMacAddress == macAddress)
+                        IntPtr rowPtr = new IntPtr(table.ToInt64() + 4 + i * rowSize);
+                        MIB_IPNETROW row = MarshalHelper.ToStructure<MIB_IPNETROW>(rowPtr);
+                        // bPhysAddr (8 bytes at offset 8) has DOT11_MAC_ADDRESS's layout, so both
+                        // addresses are printed by the same Format.
+                        DOT11_MAC_ADDRESS rowMacAddress = MarshalHelper.ToStructure<DOT11_MAC_ADDRESS>(new IntPtr(rowPtr.ToInt64() + 8));
+                        if (row.dwPhysAddrLen == 6 && rowMacAddress.ToString() == macAddress)
                         {
                             return new System.Net.IPAddress(row.dwAddr);
                         }

@@ -13,12 +13,14 @@ namespace Pritebex
             Logging.Info("Application starting...");
             ServiceLocator.Register<HelpController>(new HelpController());
 
-            // The model captures SynchronizationContext.Current, so it is created here on the UI
-            // thread.
+            // The dictionary is loaded first, since it may switch ResourceManager's culture, which
+            // the help file lookup behind the model's HelpCommand then uses.
             MainWindow window = new MainWindow();
-            window.DataContext = new MainWindowModel();
             window.Resources.MergedDictionaries.Add(ResourceManager.Current.GetLocalizationResource("MainWindow"));
             window.FlowDirection = ResourceManager.Current.FlowDirection;
+            // The model captures SynchronizationContext.Current, so it is created here on the UI
+            // thread.
+            window.DataContext = new MainWindowModel();
 
             Application.Current.MainWindow = window;
             window.Show();

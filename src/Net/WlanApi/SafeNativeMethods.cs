@@ -149,7 +149,7 @@ namespace Pritebex.Net.WlanApi
         [return:MarshalAs(UnmanagedType.U4)]
         public extern static uint WlanSetInterface(
             [In]IntPtr hClientHandle,
-            [In]System.Guid pInterfaceGuid,
+            [In]ref System.Guid pInterfaceGuid,
             [In]WLAN_INTF_OPCODE OpCode,
             [In]UInt32 dwDataSize,
             [In]IntPtr pData,

@@ -372,10 +372,10 @@ namespace Pritebex.Net
         uint Ipv6IfIndex;
         
         /// <summary>
-        /// Fixed at 8 entries so the sequential layout keeps the native size; changing SizeConst
-        /// shifts every later field, including FirstPrefix.
+        /// The native array has 16 entries; SizeConst must match it, or every later field,
+        /// including FirstPrefix, is read from the wrong offset.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
         public uint[] ZoneIndices;
     
          /// <summary>

@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using Pritebex.Net;
 using Xunit;
 
@@ -41,6 +43,27 @@ namespace HotSpot.Tests
             Assert.Equal(tagNETCON_MEDIATYPE.NCM_ISDN, GetProps(IF_TYPE.IF_TYPE_BASIC_ISDN, IF_OPER_STATUS.IfOperStatusUp).MediaType);
             Assert.Equal(tagNETCON_MEDIATYPE.NCM_TUNNEL, GetProps(IF_TYPE.IF_TYPE_TUNNEL, IF_OPER_STATUS.IfOperStatusUp).MediaType);
             Assert.Equal(tagNETCON_MEDIATYPE.NCM_NONE, GetProps(IF_TYPE.IF_TYPE_ETHERNET_CSMACD, IF_OPER_STATUS.IfOperStatusUp).MediaType);
+        }
+
+        [Fact]
+        public void AdapterEntryIsReadWithTheNativeLayout()
+        {
+            // GetAdaptersAddresses lays out ULONG ZoneIndices[16] and then the FirstPrefix pointer.
+            int firstPrefix = (int)Marshal.OffsetOf<IP_ADAPTER_ADDRESSES>("ZoneIndices") + 16 * sizeof(uint);
+            IntPtr buffer = Marshal.AllocHGlobal(256);
+            try
+            {
+                Marshal.Copy(new byte[256], 0, buffer, 256);
+                Marshal.WriteIntPtr(buffer, firstPrefix, new IntPtr(0x1234));
+
+                IP_ADAPTER_ADDRESSES adapter = Marshal.PtrToStructure<IP_ADAPTER_ADDRESSES>(buffer);
+
+                Assert.Equal(new IntPtr(0x1234), adapter.FirstPrefix);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
         }
     }
 }

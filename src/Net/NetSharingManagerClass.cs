@@ -93,7 +93,7 @@ namespace Pritebex.Net
                 using (ServiceController servicecontrol = new ServiceController("ZPritebex Wlan Agent"))
                 {
                     // A stopped service is logged, but the command is still sent; ExecuteCommand
-                    // then throws, and the catch logs it.
+                    // then throws, and the catch logs it and passes it on to the caller.
                     if (servicecontrol.Status != ServiceControllerStatus.Running)
                     {
                         Logging.Error("The ZPritebex Wlan Agent is not running.");
@@ -105,13 +105,14 @@ namespace Pritebex.Net
             catch (Exception ex)
             {
                 Logging.Error(ex.ToString());
+                throw;
             }
         }
 
         private void BuildStartICSParam(string current, string currentHosted)
         {
             // Both ids are upper-cased, so later reads of StartICSParam return them in upper case.
-            // A null argument throws here, and the catch in StartICS logs it.
+            // A null argument throws here, and the catch in StartICS logs and rethrows it.
             current = current.ToUpper();
             currentHosted = currentHosted.ToUpper();
             string csFile = ICSParamFilePath;

@@ -44,8 +44,8 @@ namespace Pritebex.Net
         
         public void StartIcs(string connectedId,string hostedNetworkId)
         {
-            // The ids and flag are recorded even if the service command failed, because StartICS
-            // logs its exceptions instead of throwing.
+            // The ids and flag are recorded only when the service command succeeded; StartICS
+            // throws when it fails.
             _manager.StartICS(connectedId, hostedNetworkId);
             lock (_syncRoot)
             {

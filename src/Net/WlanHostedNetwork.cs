@@ -114,6 +114,7 @@ namespace Pritebex.Net
 					// "abcdefgh" gives a size of 9, and the Substring trims it back to 8
 					// characters.
 					string text = Marshal.PtrToStringAnsi(ppvData, pdwDataSize);
+					WlanFreeMemory(ppvData);
 					return text.Substring(0, text.Length - 1);
 				}
 				// Null means either the query failed or there is no key (size 0).
@@ -303,7 +304,14 @@ namespace Pritebex.Net
 			{
 				throw new WlanApiException("Unable to query hosted network connection settings.");
 			}
-			return MarshalHelper.ToStructure<WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS>(ppvData);
+			try
+			{
+				return MarshalHelper.ToStructure<WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS>(ppvData);
+			}
+			finally
+			{
+				WlanFreeMemory(ppvData);
+			}
 		}
 
 		/// <summary>
@@ -386,8 +394,8 @@ namespace Pritebex.Net
 
 		/// <summary>
 		/// _disposed is set only after the handle closes. If closing fails, the exception leaves
-		/// the flag unset, and a later call tries again. Handlers are cleared only on explicit
-		/// disposal.
+		/// the flag unset, and a later call tries again. A handle that never opened is not closed.
+		/// Handlers are cleared only on explicit disposal.
 		/// </summary>
 		private void Dispose(bool disposing)
 		{
@@ -399,7 +407,7 @@ namespace Pritebex.Net
 			{
 				this._wlanNotificationHandler = null;
 			}
-			if (WlanCloseHandle(_wlanHandle, IntPtr.Zero) != 0)
+			if (_wlanHandle != IntPtr.Zero && WlanCloseHandle(_wlanHandle, IntPtr.Zero) != 0)
 			{
 				throw new WlanApiException("Unable to close Wlan handle.");
 			}

@@ -8,7 +8,7 @@ namespace HotSpot.Tests
 {
     /// <summary>
     /// The hosted network's status and clients, read from the buffer that
-    /// WlanHostedNetworkQueryStatus returns.
+    /// WlanHostedNetworkQueryStatus returns, and its client handle.
     /// </summary>
     public class WlanHostedNetworkStatusTests
     {
@@ -44,6 +44,17 @@ namespace HotSpot.Tests
             {
                 Marshal.FreeHGlobal(buffer);
             }
+        }
+
+        [Fact]
+        public void FailedOpenLeavesTheFinalizerNothingToClose()
+        {
+            // wlanapi.dll is missing here, so opening the handle fails in the constructor.
+            Assert.ThrowsAny<Exception>(() => new WlanHostedNetwork());
+
+            // A close attempt on the finalizer thread would end the test process.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }

@@ -128,18 +128,18 @@ namespace Pritebex
         public ResourceDictionary GetLocalizationResource(string id)
         {
             WeakReference reference;
+            ResourceDictionary cached = null;
             // Entries are weak, so dictionaries nobody uses can be collected; a dead entry is
-            // reloaded and replaced.
-            if (!_l10nResources.TryGetValue(id, out reference) || !reference.IsAlive)
+            // reloaded and replaced. Target is read once, so a collection cannot clear it after
+            // the check.
+            if (!_l10nResources.TryGetValue(id, out reference) || (cached = (ResourceDictionary)reference.Target) == null)
             {
                 ResourceDictionary dictionary = LoadLocalizationResource(id);
                 _l10nResources[id] = new WeakReference(dictionary);
                 return dictionary;
             }
 
-            // Target can still become null between IsAlive and this read if a collection runs in
-            // between.
-            return (ResourceDictionary)reference.Target;
+            return cached;
         }
 
         /// <summary>
@@ -208,8 +208,7 @@ namespace Pritebex
             string cultureNameSmaltly = DEFAULT_CULTURE_NAME;
 
             Assembly assembly = Application.ResourceAssembly;
-            // A prefix match without a dot after the language code: "strings.f" would also match
-            // "strings.fil-PH".
+            // The language code must end the match, so "fi" does not match "strings.fil-PH".
             string prefix = string.Format("{0}{1}.{2}", LOCALIZATION_FOLDER, id, language);
 
             string resourceName = assembly.GetName().Name + ".g.resources";
@@ -220,6 +219,7 @@ namespace Pritebex
                 var query = from p in reader.OfType<DictionaryEntry>()
                             select new { p, theme = (string)p.Key } into c
                             where c.theme.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)
+                                && !char.IsLetter(c.theme, prefix.Length)
                             select c.theme.Substring(LOCALIZATION_FOLDER.Length);
 
                 // Take the first matching entry, if any.

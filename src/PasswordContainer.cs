@@ -27,7 +27,8 @@ namespace Pritebex
             get
             {
                 // Returns null once the box has been collected instead of throwing.
-                return this._box.IsAlive ? ((PasswordBox)this._box.Target).Password : null;
+                PasswordBox box = (PasswordBox)this._box.Target;
+                return box != null ? box.Password : null;
             }
         }
     }

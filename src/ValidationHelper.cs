@@ -27,9 +27,9 @@ namespace Pritebex
 
         public static bool ValidateApPassword(string s)
         {
-            // At least 8 characters. There is no upper limit on length here.
+            // 8 to 63 characters, the length of a WPA2 passphrase.
             return s != null &&
-                   s.Length > 7 &&
+                   s.Length > 7 && s.Length < 64 &&
                     Regex.IsMatch(s, PASSWORD_PATTERN);
         }
     }

@@ -23,7 +23,7 @@ namespace HotSpot.Tests
         }
 
         [Fact]
-        public void ApPasswordTakesEightOrMoreAllowedCharacters()
+        public void ApPasswordTakesEightTo63AllowedCharacters()
         {
             Assert.True(ValidationHelper.ValidateApPassword("pass word!{}[]"));
             Assert.True(ValidationHelper.ValidateApPassword("12345678"));

@@ -265,7 +265,7 @@ namespace Pritebex
             // useful informations to set the ICS role.
             Logging.Info("Begin update share connections.");
 
-            Guid virtalNetworkGuid = Guid.Empty;
+            Guid virtualNetworkGuid = Guid.Empty;
             Guid selectedInterfaceGuid = Guid.Empty;
 
             if (SelectedConnection != null)
@@ -278,7 +278,7 @@ namespace Pritebex
             WlanHostedNetworkStatus status = _hostedNetwork.Status;
             if (status != null)
             {
-                virtalNetworkGuid = status.DeviceId;
+                virtualNetworkGuid = status.DeviceId;
 
                 if (selectedInterfaceGuid == Guid.Empty)
                 {
@@ -301,7 +301,7 @@ namespace Pritebex
                 // Leaves out the hosted network's own virtual adapter, because it cannot share to
                 // itself.
                 Guid guid = new Guid(ni.Id);
-                if (guid == virtalNetworkGuid || ni.IsBluetoothDevice())
+                if (guid == virtualNetworkGuid || ni.IsBluetoothDevice())
                     continue;
 
                 if (selectedInterfaceGuid == Guid.Empty)
@@ -485,7 +485,7 @@ namespace Pritebex
                             _hostedNetwork.Start(name, password, maxNumberOfPeers);
 
                             Logging.Info("Start ics on a background thread.");
-                            _netSharingService.StartIcs(selectedInterfaceId.ToString(), networkInterface);
+                            _netSharingService.StartIcs(selectedInterfaceId, networkInterface);
 
                             Logging.Info("End start hosted networkon a background thread.");
                         }
@@ -499,11 +499,11 @@ namespace Pritebex
 
                         // Completion always goes back to the UI thread; a null error means
                         // success.
-                        SynchronizationContext.Post((e1) => OnStartHostedNetworkCommpleted((Exception)e1), error);
+                        SynchronizationContext.Post((e1) => OnStartHostedNetworkCompleted((Exception)e1), error);
                     });
         }
 
-        private void OnStartHostedNetworkCommpleted(Exception error)
+        private void OnStartHostedNetworkCompleted(Exception error)
         {
             _isBackgroundWorking = false;
 
@@ -539,8 +539,6 @@ namespace Pritebex
 
                             // We must stop the ICS at first.
                             Logging.Info("Stop ics on a background thread");
-                            // ICS is stopped before the hosted network, as the existing comment
-                            // requires.
                             _netSharingService.StopIcs();
                             Logging.Info("Stop hosted network on a backgound thread.");
                             _hostedNetwork.Stop();

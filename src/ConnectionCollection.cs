@@ -15,7 +15,7 @@ namespace Pritebex
         /// removed, new ones added, and those still there kept as they are, so a selection of one
         /// of them survives.
         /// </summary>
-        public void Perk(IEnumerable<NetworkInterface> interfaces)
+        public void Synchronize(IEnumerable<NetworkInterface> interfaces)
         {
             List<NetworkInterface> current = interfaces.ToList();
 

@@ -331,7 +331,7 @@ namespace Pritebex
                 ifaces.Add(ni);
             }
 
-            Connections.Perk(ifaces);
+            Connections.Synchronize(ifaces);
             // An ICS-connected interface wins over the UDP guess and over the current selection.
             if (_netSharingService.IcsConnectedId != null)
                 selectedInterfaceGuid = new Guid(_netSharingService.IcsConnectedId);

@@ -13,22 +13,22 @@ namespace HotSpot.Tests
     public class ConnectionCollectionTests
     {
         [Fact]
-        public void PerkKeepsPresentRemovesGoneAndAddsNew()
+        public void SynchronizeKeepsPresentRemovesGoneAndAddsNew()
         {
             NetworkInterface[] first = NetworkInterface.GetAllNetworkInterfaces();
             NetworkInterface[] second = NetworkInterface.GetAllNetworkInterfaces();
             ConnectionCollection connections = new ConnectionCollection();
 
-            connections.Perk(first);
+            connections.Synchronize(first);
             Assert.Equal(first, connections);
 
-            connections.Perk(second);
+            connections.Synchronize(second);
             Assert.Equal(first, connections, ReferenceEqualityComparer.Instance);
 
-            connections.Perk(second.Skip(1).ToList());
+            connections.Synchronize(second.Skip(1).ToList());
             Assert.Equal(first.Skip(1), connections, ReferenceEqualityComparer.Instance);
 
-            connections.Perk(second);
+            connections.Synchronize(second);
             Assert.Equal(first.Skip(1).Concat(second.Take(1)), connections, ReferenceEqualityComparer.Instance);
         }
     }

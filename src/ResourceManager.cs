@@ -172,16 +172,16 @@ namespace Pritebex
                 // Runs only when CurrentCulture is set. A null culture already means en-US, so a
                 // failure there goes on to the rethrow.
                 string language = CurrentCulture.TwoLetterISOLanguageName;
-                string notSmaltellessCulture = GetCultureNameSmaltly(id, language);
+                string similarCulture = GetSimilarCultureName(id, language);
 
                 // If the resource file found by language has a different culture name,
                 // switch the CurrentCulture and retry.
-                if (string.Compare(notSmaltellessCulture, cultureName, true) != 0)
+                if (string.Compare(similarCulture, cultureName, true) != 0)
                 {
                     // Changes CurrentCulture for all later loads, for example from fr-CA to fr-FR
                     // when only the fr-FR file exists.
-                    CurrentCulture = new CultureInfo(notSmaltellessCulture);
-                    resourceDictionary.Source = GetLocalizationResourceUri(id, notSmaltellessCulture);
+                    CurrentCulture = new CultureInfo(similarCulture);
+                    resourceDictionary.Source = GetLocalizationResourceUri(id, similarCulture);
                 }
                 else
                 {
@@ -198,14 +198,14 @@ namespace Pritebex
         /// Finds the first compiled resource whose name starts with the folder, the id and the
         /// language, and returns its culture part. It returns en-US when nothing matches.
         /// </summary>
-        private string GetCultureNameSmaltly(string id, string language)
+        private string GetSimilarCultureName(string id, string language)
         {
             // If the culture is null, return DEFAULT_CULTURE_NAME directly.
             if (CurrentCulture == null)
                 return DEFAULT_CULTURE_NAME;
 
             // Query the file in current assembly's resource.
-            string cultureNameSmaltly = DEFAULT_CULTURE_NAME;
+            string similarCultureName = DEFAULT_CULTURE_NAME;
 
             Assembly assembly = Application.ResourceAssembly;
             // The language code must end the match, so "fi" does not match "strings.fil-PH".
@@ -217,10 +217,10 @@ namespace Pritebex
             {
                 // Keys in .g.resources are lowercase, so the match ignores case.
                 var query = from p in reader.OfType<DictionaryEntry>()
-                            select new { p, theme = (string)p.Key } into c
-                            where c.theme.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)
-                                && !char.IsLetter(c.theme, prefix.Length)
-                            select c.theme.Substring(LOCALIZATION_FOLDER.Length);
+                            let name = (string)p.Key
+                            where name.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)
+                                && !char.IsLetter(name, prefix.Length)
+                            select name.Substring(LOCALIZATION_FOLDER.Length);
 
                 // Take the first matching entry, if any.
                 string entry = query.FirstOrDefault();
@@ -233,22 +233,21 @@ namespace Pritebex
                     /* Extracted from "id.cultureName.xaml", we need 
                      * cultureName only.
                      */
-                    cultureNameSmaltly = entry.Substring(startIndex,
+                    similarCultureName = entry.Substring(startIndex,
                         entry.Length - startIndex - LOCALIZATION_FILE_TYPE.Length);
                 }
             }
 
-            return cultureNameSmaltly;
+            return similarCultureName;
         }
 
         private Uri GetLocalizationResourceUri(string id, string cultureName)
         {
             Assembly assembly = Application.ResourceAssembly;
-            string locularizationUriString = string.Format("{0}{1}.{2}{3}",
+            string localizationUriString = string.Format("{0}{1}.{2}{3}",
                 LOCALIZATION_FOLDER, id, cultureName, LOCALIZATION_FILE_TYPE);
 
-            Uri uri = assembly.GetFullPackUri(locularizationUriString);
-            return uri;
+            return assembly.GetFullPackUri(localizationUriString);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Pritebex.Net
         //Will be init by the constructor
         List<IP_ADAPTER_ADDRESSES> adaptors;
 
-        List<INetConnection> connecionLIst = new List<INetConnection>();
+        List<INetConnection> connectionList = new List<INetConnection>();
 
         //Retrieves network connection information
         public NetSharingEveryConnectionCollection()
@@ -20,19 +20,19 @@ namespace Pritebex.Net
 
             foreach (var item in adaptors)
             {
-                connecionLIst.Add(new NetConnection(item));
+                connectionList.Add(new NetConnection(item));
             }
         }
 
         public int Count
         {
-            get { return connecionLIst.Count; }
+            get { return connectionList.Count; }
         }
 
         public IEnumerator GetEnumerator()
         {
             // Enumerates the snapshot list; a later change to the adapters is not picked up.
-            return (IEnumerator)connecionLIst.GetEnumerator();
+            return connectionList.GetEnumerator();
         }
     }
 }

@@ -18,10 +18,10 @@ namespace Pritebex.Net
         /// Custom service commands must fall in 128-255; these four values are what the service
         /// receives through ExecuteCommand.
         /// </summary>
-        private static readonly int CUSTOME_CONTROL_START_ICS = 128;
-        private static readonly int CUSTOME_CONTROL_STOP_ICS = 129;
-        private static readonly int CUSTOME_CONTROL_STOP_BSS_ID = 130;
-        private static readonly int CUSTOME_CONTROL_RESUME_BSS_ID = 131;
+        private static readonly int CUSTOM_CONTROL_START_ICS = 128;
+        private static readonly int CUSTOM_CONTROL_STOP_ICS = 129;
+        private static readonly int CUSTOM_CONTROL_STOP_BSS_ID = 130;
+        private static readonly int CUSTOM_CONTROL_RESUME_BSS_ID = 131;
         NetSharingEveryConnectionCollection collection;
         ServiceController servicecontrol;
 
@@ -70,8 +70,6 @@ namespace Pritebex.Net
                 // is returned.
                 SHGetFolderPath(IntPtr.Zero, 0x002e, IntPtr.Zero, 0, path);
 
-                string str = path.ToString();
-
                 // The subfolder is created on first use so that the file writes below do not fail
                 // on a missing directory.
                 string folder = Path.Combine(path.ToString(), @"pritebex\softap");
@@ -99,7 +97,7 @@ namespace Pritebex.Net
                         Logging.Error("The ZPritebex Wlan Agent is not running.");
                     }
 
-                    servicecontrol.ExecuteCommand(CUSTOME_CONTROL_START_ICS);
+                    servicecontrol.ExecuteCommand(CUSTOM_CONTROL_START_ICS);
                 }
             }
             catch (Exception ex)
@@ -161,7 +159,7 @@ namespace Pritebex.Net
             {
                 // The file is deleted only after the stop command succeeds; if the command throws,
                 // the old ids stay on disk.
-                servicecontrol.ExecuteCommand(CUSTOME_CONTROL_STOP_ICS);
+                servicecontrol.ExecuteCommand(CUSTOM_CONTROL_STOP_ICS);
                 DestroyStartICSParam();
             }
             catch (Exception ex)
@@ -190,12 +188,12 @@ namespace Pritebex.Net
         {
             // Unlike the other commands, these two throw to the caller if the service is stopped
             // or missing.
-            servicecontrol.ExecuteCommand(CUSTOME_CONTROL_STOP_BSS_ID);
+            servicecontrol.ExecuteCommand(CUSTOM_CONTROL_STOP_BSS_ID);
         }
 
         public void ResumeBssIndication()
         {
-            servicecontrol.ExecuteCommand(CUSTOME_CONTROL_RESUME_BSS_ID);
+            servicecontrol.ExecuteCommand(CUSTOM_CONTROL_RESUME_BSS_ID);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Pritebex.Net
 		/// The native side keeps a pointer to this delegate for as long as the registration lasts.
 		/// Keeping it in a field stops the GC from collecting it while callbacks can still arrive.
 		/// </summary>
-		private global::Pritebex.Net.WlanApi.SafeNativeMethods.WlanNotificationAction _wlanNotificationAction;
+		private WlanNotificationAction _wlanNotificationAction;
 		private WlanHostedNetworkStatusChangedEventHandler _wlanNotificationHandler;
 		private bool _disposed;
 
@@ -88,8 +88,8 @@ namespace Pritebex.Net
 			{
 				try
 				{
-					WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS wLAN_HOSTED_NETWORK_CONNECTION_SETTINGS = QueryConnectionSettings();
-					return wLAN_HOSTED_NETWORK_CONNECTION_SETTINGS.hostedNetworkSSID.strSSID;
+					WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS settings = QueryConnectionSettings();
+					return settings.hostedNetworkSSID.strSSID;
 				}
 				catch (Exception exception)
 				{
@@ -103,7 +103,7 @@ namespace Pritebex.Net
 		{
 			get
 			{
-				global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON failReason = global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
+				WLAN_HOSTED_NETWORK_REASON failReason = WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
 				int pdwDataSize = 0;
 				IntPtr ppvData = IntPtr.Zero;
 				bool pbIsPassPhrase = false;
@@ -127,14 +127,14 @@ namespace Pritebex.Net
 			get
 			{
 				IntPtr ppvData = IntPtr.Zero;
-				uint num = WlanHostedNetworkQueryStatus(_wlanHandle, out ppvData, IntPtr.Zero);
+				uint result = WlanHostedNetworkQueryStatus(_wlanHandle, out ppvData, IntPtr.Zero);
 				// The buffer is freed in finally on success and on conversion failure alike. A
 				// conversion failure also falls through to the log line below and returns null.
-				if (num == 0)
+				if (result == 0)
 				{
 					try
 					{
-						global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_STATUS pData = new global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_STATUS(ppvData);
+						WLAN_HOSTED_NETWORK_STATUS pData = new WLAN_HOSTED_NETWORK_STATUS(ppvData);
 						return new WlanHostedNetworkStatus(pData);
 					}
 					catch (Exception ex)
@@ -166,63 +166,63 @@ namespace Pritebex.Net
 			{
 				throw new ArgumentException("Invalid max number of peers settings.");
 			}
-			uint num = 0u;
-			global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON failReason = global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
-			WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS wLAN_HOSTED_NETWORK_CONNECTION_SETTINGS = QueryConnectionSettings();
+			uint result = 0u;
+			WLAN_HOSTED_NETWORK_REASON failReason = WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
+			WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS settings = QueryConnectionSettings();
 			// Both name and peer limit are rewritten when either a non-empty new name differs or
 			// the peer limit differs.
-			if ((name != string.Empty && name != wLAN_HOSTED_NETWORK_CONNECTION_SETTINGS.hostedNetworkSSID.strSSID) || maxNumberOfPeers != wLAN_HOSTED_NETWORK_CONNECTION_SETTINGS.dwMaxNumberOfPeers)
+			if ((name != string.Empty && name != settings.hostedNetworkSSID.strSSID) || maxNumberOfPeers != settings.dwMaxNumberOfPeers)
 			{
 				// Starts from the queried settings so that fields not changed here are written
 				// back as they were.
-				WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS pData = wLAN_HOSTED_NETWORK_CONNECTION_SETTINGS;
-				int num2 = Marshal.SizeOf(pData);
+				WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS pData = settings;
+				int size = Marshal.SizeOf(pData);
 				if (name != string.Empty)
 				{
 					pData.hostedNetworkSSID.strSSID = name;
 					pData.hostedNetworkSSID.uSSIDLength = name.Length;
 				}
 				pData.dwMaxNumberOfPeers = maxNumberOfPeers;
-				IntPtr intPtr = Marshal.AllocHGlobal(num2);
+				IntPtr buffer = Marshal.AllocHGlobal(size);
 				try
 				{
-					Marshal.StructureToPtr(pData, intPtr, fDeleteOld: true);
-					num = WlanHostedNetworkSetProperty(_wlanHandle, global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings, num2, intPtr, out failReason, IntPtr.Zero);
-					if (num != 0)
+					Marshal.StructureToPtr(pData, buffer, fDeleteOld: true);
+					result = WlanHostedNetworkSetProperty(_wlanHandle, WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings, size, buffer, out failReason, IntPtr.Zero);
+					if (result != 0)
 					{
 						throw new WlanApiException("Unable to set hosted network connection name.");
 					}
 				}
 				finally
 				{
-					Marshal.FreeHGlobal(intPtr);
+					Marshal.FreeHGlobal(buffer);
 				}
 			}
 			// Compares against the key read back through SecondaryKey. An identical key skips the
 			// set call.
 			if (key != null && key != string.Empty && key != SecondaryKey)
 			{
-				IntPtr intPtr2 = Marshal.StringToCoTaskMemAnsi(key);
+				IntPtr keyBuffer = Marshal.StringToCoTaskMemAnsi(key);
 				try
 				{
 					// The length includes the terminating null, matching the trim in SecondaryKey:
 					// "abcdefgh" is passed as 9.
-					num = WlanHostedNetworkSetSecondaryKey(_wlanHandle, key.Length + 1, intPtr2, bIsPassPhrase: true, bPersistent: true, out failReason, IntPtr.Zero);
-					if (num != 0)
+					result = WlanHostedNetworkSetSecondaryKey(_wlanHandle, key.Length + 1, keyBuffer, bIsPassPhrase: true, bPersistent: true, out failReason, IntPtr.Zero);
+					if (result != 0)
 					{
 						throw new WlanApiException("Unable to set hosted network secondary key.");
 					}
 				}
 				finally
 				{
-					Marshal.FreeCoTaskMem(intPtr2);
+					Marshal.FreeCoTaskMem(keyBuffer);
 				}
 			}
-			if ((num = WlanHostedNetworkStartUsing(_wlanHandle, out failReason, IntPtr.Zero)) != 0)
+			if ((result = WlanHostedNetworkStartUsing(_wlanHandle, out failReason, IntPtr.Zero)) != 0)
 			{
 				// A dedicated exception lets callers tell an unavailable interface apart from
 				// other start failures.
-				if (failReason == global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_interface_unavailable)
+				if (failReason == WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_interface_unavailable)
 				{
 					throw new WlanHostedNetworkDeviceUnavailableException();
 				}
@@ -232,13 +232,13 @@ namespace Pritebex.Net
 
 		public void Stop()
 		{
-			global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON failReason = global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
+			WLAN_HOSTED_NETWORK_REASON failReason = WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
 			// Return codes 0 and 5023 both go on to the reason check, and any other code throws. A
 			// nonzero fail reason escalates to ForceStop.
 			switch (WlanHostedNetworkStopUsing(_wlanHandle, out failReason, IntPtr.Zero))
 			{
-			case 0u:
-			case 5023u:
+			case ERROR_SUCCESS:
+			case ERROR_INVALID_STATE:
 				if (failReason != 0)
 				{
 					Logging.Warn("Failed to stop HNW successfully, reason = {0}", failReason.ToString());
@@ -253,9 +253,9 @@ namespace Pritebex.Net
 
 		public void ForceStop()
 		{
-			global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON failReason = global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
-			uint num = WlanHostedNetworkForceStop(_wlanHandle, out failReason, IntPtr.Zero);
-			if (num != 0)
+			WLAN_HOSTED_NETWORK_REASON failReason = WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
+			uint result = WlanHostedNetworkForceStop(_wlanHandle, out failReason, IntPtr.Zero);
+			if (result != 0)
 			{
 				throw new WlanApiException("Unable to stop hosted network.");
 			}
@@ -266,14 +266,14 @@ namespace Pritebex.Net
 			uint negotiatedVersion = 0u;
 			// If this fails, the exception leaves the object without a handle and without a
 			// notification registration.
-			uint num = WlanOpenHandle(2u, IntPtr.Zero, out negotiatedVersion, out _wlanHandle);
-			if (num != 0)
+			uint result = WlanOpenHandle(WLAN_API_VERSION_2_0, IntPtr.Zero, out negotiatedVersion, out _wlanHandle);
+			if (result != 0)
 			{
 				throw new WlanApiException("Unable to open the Wlan handle.");
 			}
-			global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON failReason = global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
-			num = WlanHostedNetworkInitSettings(_wlanHandle, out failReason, IntPtr.Zero);
-			if (num != 0)
+			WLAN_HOSTED_NETWORK_REASON failReason = WLAN_HOSTED_NETWORK_REASON.wlan_hosted_network_reason_success;
+			result = WlanHostedNetworkInitSettings(_wlanHandle, out failReason, IntPtr.Zero);
+			if (result != 0)
 			{
 				throw new WlanApiException("Unable to initialzie the Wlan settings.");
 			}
@@ -283,11 +283,10 @@ namespace Pritebex.Net
 		{
 			IntPtr prevNotifSource = IntPtr.Zero;
 			_wlanNotificationAction = OnWlanNotification;
-			// 128 is the source value that DumpWlanNotification logs as
-			// WLAN_NOTIFICATION_SOURCE_HNWK. Only hosted network notifications are requested, and
-			// repeated identical notifications are ignored.
-			uint num = WlanRegisterNotification(_wlanHandle, 128u, bIgnoreDuplicate: true, _wlanNotificationAction, IntPtr.Zero, IntPtr.Zero, out prevNotifSource);
-			if (num != 0)
+			// Only hosted network notifications are requested, and repeated identical notifications
+			// are ignored.
+			uint result = WlanRegisterNotification(_wlanHandle, WLAN_NOTIFICATION_SOURCE_HNWK, bIgnoreDuplicate: true, _wlanNotificationAction, IntPtr.Zero, IntPtr.Zero, out prevNotifSource);
+			if (result != 0)
 			{
 				throw new WlanApiException("Unable to register notification.");
 			}
@@ -295,12 +294,12 @@ namespace Pritebex.Net
 
 		private WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS QueryConnectionSettings()
 		{
-			uint pdwDataSize = 0u;
+			uint opcodeValueType = 0u;
 			IntPtr ppvData = IntPtr.Zero;
 			// The call overwrites this size with the size it returns.
-			int pdwDataSize2 = MarshalHelper.GetSizeOf<WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS>();
-			uint num = WlanHostedNetworkQueryProperty(_wlanHandle, global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings, out pdwDataSize2, out ppvData, out pdwDataSize, IntPtr.Zero);
-			if (num != 0)
+			int dataSize = MarshalHelper.GetSizeOf<WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS>();
+			uint result = WlanHostedNetworkQueryProperty(_wlanHandle, WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings, out dataSize, out ppvData, out opcodeValueType, IntPtr.Zero);
+			if (result != 0)
 			{
 				throw new WlanApiException("Unable to query hosted network connection settings.");
 			}
@@ -321,35 +320,35 @@ namespace Pritebex.Net
 		private void DumpWlanNotification(ref WLAN_NOTIFICATION_DATA data)
 		{
 			Logging.Info("WLAN_NOTIF: Inf GUID: {0}, data size: {1}", data.InterfaceGuid, data.dwDataSize);
-			if (0 == data.NotificationSource)
+			if (WLAN_NOTIFICATION_SOURCE_NONE == data.NotificationSource)
 			{
 				Logging.Info("Src: WLAN_NOTIFICATION_SOURCE_NONE");
 			}
-			else if (65535 == data.NotificationSource)
+			else if (WLAN_NOTIFICATION_SOURCE_ALL == data.NotificationSource)
 			{
 				Logging.Info("Src: WLAN_NOTIFICATION_SOURCE_ALL");
 			}
-			else if (8 == data.NotificationSource)
+			else if (WLAN_NOTIFICATION_SOURCE_ACM == data.NotificationSource)
 			{
 				Logging.Info("Src: WLAN_NOTIFICATION_SOURCE_ACM");
 			}
-			else if (128 == data.NotificationSource)
+			else if (WLAN_NOTIFICATION_SOURCE_HNWK == data.NotificationSource)
 			{
 				Logging.Info("Src: WLAN_NOTIFICATION_SOURCE_HNWK");
-				global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_NOTIFICATION_CODE notificationCode = (global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_NOTIFICATION_CODE)data.NotificationCode;
+				WLAN_HOSTED_NETWORK_NOTIFICATION_CODE notificationCode = (WLAN_HOSTED_NETWORK_NOTIFICATION_CODE)data.NotificationCode;
 				switch (notificationCode)
 				{
-				case global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_NOTIFICATION_CODE.wlan_hosted_network_peer_state_change:
+				case WLAN_HOSTED_NETWORK_NOTIFICATION_CODE.wlan_hosted_network_peer_state_change:
 					Logging.Info("NotifCode: wlan_hosted_network_peer_state_change");
 					break;
-				case global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_NOTIFICATION_CODE.wlan_hosted_network_radio_state_change:
+				case WLAN_HOSTED_NETWORK_NOTIFICATION_CODE.wlan_hosted_network_radio_state_change:
 					Logging.Info("NotifCode: wlan_hosted_network_radio_state_change");
 					break;
-				case global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_NOTIFICATION_CODE.wlan_hosted_network_state_change:
+				case WLAN_HOSTED_NETWORK_NOTIFICATION_CODE.wlan_hosted_network_state_change:
 				{
 					Logging.Info("NotifCode: wlan_hosted_network_state_change");
-					global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_STATE_CHANGE wLAN_HOSTED_NETWORK_STATE_CHANGE = MarshalHelper.ToStructure<global::Pritebex.Net.WlanApi.SafeNativeMethods.WLAN_HOSTED_NETWORK_STATE_CHANGE>(data.pData);
-					Logging.Info("HNWK_S_CHNG: OldState: {0}, NewState: {1}, CHG_Reason: {2}", wLAN_HOSTED_NETWORK_STATE_CHANGE.OldState, wLAN_HOSTED_NETWORK_STATE_CHANGE.NewState, wLAN_HOSTED_NETWORK_STATE_CHANGE.StateChangeReason);
+					WLAN_HOSTED_NETWORK_STATE_CHANGE stateChange = MarshalHelper.ToStructure<WLAN_HOSTED_NETWORK_STATE_CHANGE>(data.pData);
+					Logging.Info("HNWK_S_CHNG: OldState: {0}, NewState: {1}, CHG_Reason: {2}", stateChange.OldState, stateChange.NewState, stateChange.StateChangeReason);
 					break;
 				}
 				default:
@@ -357,19 +356,19 @@ namespace Pritebex.Net
 					break;
 				}
 			}
-			else if (16 == data.NotificationSource)
+			else if (WLAN_NOTIFICATION_SOURCE_MSM == data.NotificationSource)
 			{
 				Logging.Info("Src: WLAN_NOTIFICATION_SOURCE_MSM");
 			}
-			else if (4 == data.NotificationSource)
+			else if (WLAN_NOTIFICATION_SOURCE_ONEX == data.NotificationSource)
 			{
 				Logging.Info("Src: WLAN_NOTIFICATION_SOURCE_ONEX");
 			}
-			else if (64 == data.NotificationSource)
+			else if (WLAN_NOTIFICATION_SOURCE_IHV == data.NotificationSource)
 			{
 				Logging.Info("Src: WLAN_NOTIFICATION_SOURCE_IHV");
 			}
-			else if (32 == data.NotificationSource)
+			else if (WLAN_NOTIFICATION_SOURCE_SECURITY == data.NotificationSource)
 			{
 				Logging.Info("Src: WLAN_NOTIFICATION_SOURCE_SECURITY");
 			}

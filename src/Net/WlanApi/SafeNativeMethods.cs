@@ -11,7 +11,7 @@ namespace Pritebex.Net.WlanApi
         /// WlanRegisterNotification must keep a reference to it for as long as the registration
         /// lasts, or the garbage collector can collect it while native code still calls into it.
         /// </summary>
-        [UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.StdCall)]
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         public delegate void WlanNotificationAction(ref WLAN_NOTIFICATION_DATA data, IntPtr context);
 
         // basic version
@@ -115,12 +115,9 @@ namespace Pritebex.Net.WlanApi
                     // 8 bytes provide the number of items and the index of the current item.
                     // Finally, those bytes are used for array of WLAN_INTERFACE_INFO.
                     IntPtr ppItemList = new IntPtr( pList.ToInt64() + ( i *  Marshal.SizeOf(typeof(WLAN_INTERFACE_INFO)) + 8 ) );
-                    WLAN_INTERFACE_INFO Item = new WLAN_INTERFACE_INFO();
                     // PtrToStructure copies the entry into managed memory, so the copied entries
-                    // stay usable after the native list is released with WlanFreeMemory. The
-                    // instance created just above is replaced by this copy.
-                    Item = (WLAN_INTERFACE_INFO) Marshal.PtrToStructure(ppItemList, typeof(WLAN_INTERFACE_INFO));
-                    this.InterfaceInfo[i] = Item;
+                    // stay usable after the native list is released with WlanFreeMemory.
+                    this.InterfaceInfo[i] = (WLAN_INTERFACE_INFO) Marshal.PtrToStructure(ppItemList, typeof(WLAN_INTERFACE_INFO));
                 }
             }
         }

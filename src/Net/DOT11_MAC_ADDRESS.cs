@@ -24,7 +24,7 @@ namespace Pritebex.Net
         {
             // Example: bytes 0A 1B 2C 3D 4E 5F with "-" give "0a-1b-2c-3d-4e-5f"; byte6 and byte7
             // are ignored.
-            return string.Format("{0:x2}{1}{2:x2}{3}{4:x2}{5}{6:x2}{7}{8:x2}{9}{10:x2}", byte0 & 0xFFu, split, byte1 & 0xFFu, split, byte2 & 0xFFu, split, byte3 & 0xFFu, split, byte4 & 0xFFu, split, byte5 & 0xFFu);
+            return string.Format("{0:x2}{1}{2:x2}{3}{4:x2}{5}{6:x2}{7}{8:x2}{9}{10:x2}", byte0, split, byte1, split, byte2, split, byte3, split, byte4, split, byte5);
         }
     }
 

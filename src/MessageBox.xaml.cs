@@ -75,7 +75,7 @@ namespace Pritebex {
 		/// </summary>
 		public static readonly DependencyProperty OkayContentProperty =
 			DependencyProperty.Register("OkayContent", typeof(object), typeof(MessageBox), 
-				new FrameworkPropertyMetadata((object)"OK"));
+				new FrameworkPropertyMetadata("OK"));
 
 		public object OkayContent {
 			get {
